@@ -33,6 +33,7 @@ public class TimeController : MonoBehaviour {
 		// These statics survive scene loads, so each level resets them here.
 		isTimeOver = false;
 		isGamePaused = false;
+		Time.timeScale = 1;
 
 	}
 		bool checkIt;

@@ -29,4 +29,12 @@ public class JobTests {
 		Assert.Contains ("scene 1 |", Play ("click 1"));
 		Assert.Contains ("scene Start", Play ("load LevelSelection", "click back"));
 	}
+
+	[Fact]
+	public void Pause () {
+		Host.Start (false);
+		Assert.Matches ("start .*\n.*fetch interstitial default\n.*show interstitial default", Play ("load 1", "click pause"));
+		Assert.Contains ("time 299 | timeScale 0 | dialogs paused |", Play ("wait 5"));
+		Assert.Contains ("time 298 | timeScale 1 |", Play ("load LevelSelection", "click 1", "wait 2"));
+	}
 }
