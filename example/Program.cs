@@ -61,13 +61,14 @@ public static class Host {
 		string status = "scene " + Application.loadedLevelName + " | LevelOpen " + PlayerPrefs.GetInt ("LevelOpen");
 		if (Find ("loading") != null)
 			return status + " | open " + Shown (levels, o => o.GetComponent<Collider> ().enabled) + " | loading " + Shown ("loading");
-		if (Find ("bus") == null)
+		GameObject bus = Find ("bus");
+		if (bus == null)
 			return status;
-		Vector3 bus = Find ("bus").transform.position;
+		Vector3 at = bus.transform.position;
 		return status + " | time " + Find ("time").GetComponent<TextMesh> ().text + " | timeScale " + Time.timeScale
 			+ " | dialogs " + Shown (dialogs, o => o.activeSelf) + " | passengers " + Shown (passengers, o => o.activeSelf)
-			+ " | controls " + Shown ("controls") + " | bus " + bus.x + "," + bus.y + "," + bus.z
-			+ (Find ("bus").GetComponent<Rigidbody> ().isKinematic ? " kinematic" : "")
+			+ " | controls " + Shown ("controls") + " | bus " + at.x + "," + at.y + "," + at.z
+			+ (bus.GetComponent<Rigidbody> ().isKinematic ? " kinematic" : "")
 			+ " | arrow " + PointsAt ("arrow") + " | camera " + PointsAt ("Main Camera");
 	}
 
