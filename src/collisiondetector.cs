@@ -56,12 +56,12 @@ public  class collisiondetector : MonoBehaviour {
 			transform.rotation = parkingRef.transform.rotation;
 			parked = true;
 			if(parked)
-				StartCoroutine("fire",13);
+				StartCoroutine("DeliverPrisoners",13);
 		}
 		if (col.collider.tag =="parking2") {
 			
 			// Unlike parking1, y is copied too. The countdown is switched off while passengers are
-			// dropped, and f00 switches it back on after 12 s.
+			// dropped, and DropOffPrisoners switches it back on after 12 s.
 			transform.rigidbody.isKinematic=true;
 			transform.position = new Vector3(parkingRef.transform.position.x,parkingRef.transform.position.y,parkingRef.transform.position.z);
 			transform.rotation = parkingRef.transform.rotation;
@@ -75,7 +75,7 @@ public  class collisiondetector : MonoBehaviour {
 				// SendMessageUpwards needs a SetTar method on the camera or a parent, otherwise
 				// Unity logs an error.
 				GameObject.FindWithTag("MainCamera").SendMessageUpwards("SetTar");
-				StartCoroutine("f00",12);
+				StartCoroutine("DropOffPrisoners",12);
 			}
 
 		}
@@ -157,7 +157,7 @@ public  class collisiondetector : MonoBehaviour {
 	/// Passengers stay visible for t seconds, then leave one by one; with t = 13, success shows
 	/// after 13 + 1 + 1 + 0.4 + 0.4 = 15.8 s.
 	/// </summary>
-	IEnumerator fire(float t)
+	IEnumerator DeliverPrisoners(float t)
 	{
 		controls.SetActive(false);
 		GameObject.FindWithTag("MainCamera").SendMessageUpwards("ChangeTarget2");
@@ -191,7 +191,7 @@ public  class collisiondetector : MonoBehaviour {
 	/// After t seconds the passengers are hidden and driving, physics and the timer come back, so
 	/// the bus can drive out and trigger OnTriggerExit.
 	/// </summary>
-	IEnumerator f00(float t)//thsi is the dropping of the prisioner
+	IEnumerator DropOffPrisoners(float t)
 	{
 		prisoner1.GetComponent<Animation>().enabled = true;
 		prisoner1.GetComponent<CharterScript>().enabled = true;
